@@ -81,8 +81,10 @@ public class FlightTests
         Assert.Equal(start - 15f, body.rotation);
         Play.Press(0.2f, KeyCode.Comma);
         Assert.Equal(start - 5f, body.rotation);
-        Play.Seconds(0.02f);
+        Vector3 position = scene.Craft.transform.position;
+        Play.Seconds(1f);
         Assert.Equal((int)(5f - start) + "˚", scene.Find("KursText").GetComponent<Text>().text);
+        Assert.Equal(5f, Vector3.Distance(position, scene.Craft.transform.position), 0.05f);
     }
 
     [Fact]
@@ -122,17 +124,17 @@ public class FlightTests
             scene.Click("ButtonDownUgolVetra");
         }
         Assert.Equal("90", angle.text);
-        for (int click = 0; click < 16; click++)
+        scene.Click("ButtonUpSilaVetra");
+        Play.Seconds(0.1f);
+        for (int click = 0; click < 15; click++)
         {
             scene.Click("ButtonUpSilaVetra");
         }
         Assert.Equal(("15", 15f), (force.text, klava.SpeedVeter));
-        Play.Seconds(0.1f);
-        Assert.NotEqual("84", scene.Field("SpeedHZ"));
-        scene.Click("ButtonDownSilaVetra");
-        Assert.Equal("14", force.text);
         Assert.NotEqual(0f, klava.NapravlenieResultPoleta);
         Assert.Equal(-klava.NapravlenieResultPoleta, scene.Craft.GetComponent<Rigidbody2D>().rotation);
+        Play.Seconds(0.1f);
+        Assert.NotEqual("84", scene.Field("SpeedHZ"));
         for (int click = 0; click < 20; click++)
         {
             scene.Click("ButtonDownSilaVetra");

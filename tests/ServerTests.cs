@@ -19,7 +19,7 @@ public class ServerTests
         Assert.True(scene.Unlocked("StartButton") && scene.Unlocked("StopServerButton"));
 
         scene.Click("Start1");
-        Play.Seconds(1f);
+        Play.Press(1f, KeyCode.Period);
         scene.Click("StopServer");
         Assert.False(Network.isServer);
         Assert.Equal("(0.0, 0.0, 0.0)", scene.Craft.transform.position.ToString());
