@@ -16,12 +16,12 @@ public class FlightTests
         Play.Seconds(1.5f);
         Assert.Equal(new[] { "0140", "050", "050", "97", "32,6", "22", "ЭКО", "65", "4400" },
             new[] { "TextVisota", "AbsH", "TextIstinVisota", "Battery", "VOLT", "Temperatur", "EcoGAZ", "GAZ65", "OborotGAZ65" }.Select(scene.Field));
-        Assert.Equal("189", scene.Find("ObratnTimer").GetComponent<Text>().text);
-        Assert.Equal("00:00:01", scene.Find("timer").GetComponent<Text>().text);
-        Assert.Equal("0˚", scene.Find("KursText").GetComponent<Text>().text);
+        Assert.Equal("189", scene.Label("ObratnTimer"));
+        Assert.Equal("00:00:01", scene.Label("timer"));
+        Assert.Equal("0˚", scene.Label("KursText"));
         Play.Seconds(60f);
-        Assert.Equal("00:01:01", scene.Find("timer").GetComponent<Text>().text);
-        Assert.Equal("188", scene.Find("ObratnTimer").GetComponent<Text>().text);
+        Assert.Equal("00:01:01", scene.Label("timer"));
+        Assert.Equal("188", scene.Label("ObratnTimer"));
 
         scene.Click("StopServer");
         Play.Seconds(0.04f);
@@ -83,7 +83,7 @@ public class FlightTests
         Assert.Equal(start - 5f, body.rotation);
         Vector3 position = scene.Craft.transform.position;
         Play.Seconds(1f);
-        Assert.Equal((int)(5f - start) + "˚", scene.Find("KursText").GetComponent<Text>().text);
+        Assert.Equal((int)(5f - start) + "˚", scene.Label("KursText"));
         Assert.Equal(5f, Vector3.Distance(position, scene.Craft.transform.position), 0.05f);
     }
 

@@ -59,6 +59,11 @@ public static class Play
         return scene.Find(name).GetComponent<InputField>().text;
     }
 
+    public static string Label(this Scene scene, string name)
+    {
+        return scene.Find(name).GetComponent<Text>().text;
+    }
+
     public static bool Unlocked(this Scene scene, string name)
     {
         return scene.Find(name).GetComponent<Button>().interactable;
