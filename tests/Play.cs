@@ -37,11 +37,17 @@ public static class Play
     // A fresh scene with the server started in automatic mode on a free port.
     public static Scene Serve(out int port)
     {
+        port = FreePort();
+        return Serve(port.ToString());
+    }
+
+    // A fresh scene where the user picks automatic mode, types the port and starts the server.
+    public static Scene Serve(string port)
+    {
         Scene scene = Scene.Load();
         Seconds(0.02f);
-        port = FreePort();
         scene.Click("Avto");
-        scene.Type("Port", port.ToString());
+        scene.Type("Port", port);
         scene.Click("CreateServer");
         return scene;
     }

@@ -59,11 +59,7 @@ public class ServerTests
         {
             foreach (string port in new[] { "", ((IPEndPoint)busy.LocalEndpoint).Port.ToString() })
             {
-                Scene scene = Scene.Load();
-                Play.Seconds(0.02f);
-                scene.Click("Avto");
-                scene.Type("Port", port);
-                scene.Click("CreateServer");
+                Scene scene = Play.Serve(port);
                 Assert.False(Network.isServer);
                 Assert.False(scene.Shown("ServerCon") || scene.Shown("FonStartServer") || scene.Unlocked("StartButton"));
                 Assert.True(scene.Unlocked("StartServerButton") && scene.Find("Port").GetComponent<InputField>().interactable);
