@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -92,9 +93,11 @@ public class FlightTests
     {
         Scene scene = Play.Launch(out _);
         ConnectToUser connect = scene.Craft.GetComponent<DotMoveKlava>().Player.GetComponent<ConnectToUser>();
-        Play.Press(0.02f, KeyCode.Alpha2);
+        Play.Press(0.2f, KeyCode.Alpha2);
         Assert.Equal("0100", scene.Field("TextVisota2"));
-        Play.Seconds(210f);
+        Play.Seconds(10f);
+        Assert.InRange(float.Parse(connect.visotapoleta), 52.5f, 53.5f);
+        Play.Seconds(200f);
         Assert.InRange(float.Parse(connect.visotapoleta), 99.97f, 100f);
         Assert.Equal("0" + (int)float.Parse(connect.visotapoleta), scene.Field("AbsH"));
 
@@ -135,6 +138,11 @@ public class FlightTests
         Assert.Equal(-klava.NapravlenieResultPoleta, scene.Craft.GetComponent<Rigidbody2D>().rotation);
         Play.Seconds(0.1f);
         Assert.NotEqual("84", scene.Field("SpeedHZ"));
+        // The drift heads the craft along the sum of its own velocity and the wind's.
+        double heading = klava.UgolPoleta * Math.PI / 180, wind = klava.UgolVetra * Math.PI / 180;
+        double east = klava.RealSpeed * Math.Sin(heading) + klava.SpeedVeter * Math.Sin(wind);
+        double north = klava.RealSpeed * Math.Cos(heading) + klava.SpeedVeter * Math.Cos(wind);
+        Assert.Equal(Math.Atan2(east, north) * 180 / Math.PI, klava.NapravlenieResultPoleta, 0.01);
         for (int click = 0; click < 20; click++)
         {
             scene.Click("ButtonDownSilaVetra");

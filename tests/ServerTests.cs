@@ -92,6 +92,7 @@ public class ServerTests
     public void ClientReadsTelemetryEveryFrame()
     {
         Scene scene = Play.Launch(out int port);
+        new TcpClient("127.0.0.1", port).Close(); // a client that came and went adds no second copy of each line
         Play.Press(0.2f, KeyCode.Period);
         Play.Seconds(0.1f);
         using TcpClient client = new TcpClient("127.0.0.1", port);

@@ -45,7 +45,7 @@ public class DotMoveKlava : MonoBehaviour
         RealSpeedNew = SpeedResultLife * 3.6f;
         RealSpeedNew = (int)RealSpeedNew;
         NapravlenieResultPoleta = (float)(180.0 * Math.Atan(SpeedVeter * Math.Sin
-           (RadUgolVetra - RadUgolpoleta) / (SpeedResultLife + SpeedVeter * Math.Cos(RadUgolVetra - RadUgolpoleta)))
+           (RadUgolVetra - RadUgolpoleta) / (RealSpeed + SpeedVeter * Math.Cos(RadUgolVetra - RadUgolpoleta)))
            / (float)Math.PI) + UgolPoleta;
         transform.Translate(Vector2.up * SpeedResultGame * Time.deltaTime);
         SpeedHZ.GetComponent<InputField>().text = RealSpeedNew.ToString();

@@ -163,6 +163,7 @@ public class ConnectToUser : MonoBehaviour
     int playerCount;
 
     bool Quote = false;
+    bool NextPosStarted = false;
     public float Altitude = 50;
 
     System.Collections.IEnumerator StartTimer() // Coroutine Timer
@@ -184,7 +185,11 @@ public class ConnectToUser : MonoBehaviour
     void OnPlayerConnected(NetworkPlayer player)
     {
         Debug.Log("Сервер подключен к пользователю");
-        StartCoroutine(NextPos());
+        if (NextPosStarted == false) // Одна корутина телеметрии на всех пользователей
+        {
+            NextPosStarted = true;
+            StartCoroutine(NextPos());
+        }
     }
 
     void Awake()
@@ -518,7 +523,7 @@ public class ConnectToUser : MonoBehaviour
         {
             if (stopvse != 2) // Запуск кубсата по усовию если не программа ПАРАШУТ
             {
-                if (Input.GetKey(KeyCode.Alpha1))
+                if (Input.GetKeyDown(KeyCode.Alpha1))
                 {
                     if (Altitude <= 105 && Altitude >= 95) // ИЗ 100 в 50 (РЕЖИМ 2 => РЕЖИМ 1)
                     { 
@@ -581,7 +586,7 @@ public class ConnectToUser : MonoBehaviour
                         }
                     }
                 }
-                if (Input.GetKey(KeyCode.Alpha2))
+                if (Input.GetKeyDown(KeyCode.Alpha2))
                 {
                     if (Altitude >= 45 && Altitude <= 55) // ИЗ 50 в 100 (РЕЖИМ 1 => РЕЖИМ 2)
                     { 
@@ -644,7 +649,7 @@ public class ConnectToUser : MonoBehaviour
                         }
                     }
                 }
-                if (Input.GetKey(KeyCode.Alpha3))
+                if (Input.GetKeyDown(KeyCode.Alpha3))
                 {
                     if (Altitude <= 55 && Altitude >= 45) // ИЗ 50 в 150 (РЕЖИМ 1 => РЕЖИМ 3)
                     { 
@@ -707,7 +712,7 @@ public class ConnectToUser : MonoBehaviour
                         }
                     }
                 }
-                if (Input.GetKey(KeyCode.Alpha4))
+                if (Input.GetKeyDown(KeyCode.Alpha4))
                 {
                     if (Altitude >= 45 && Altitude <= 55) // ИЗ 50 в 200 (РЕЖИМ 1 => РЕЖИМ 4)
                     { 
@@ -770,7 +775,7 @@ public class ConnectToUser : MonoBehaviour
                         }
                     }
                 }
-                if (Input.GetKey(KeyCode.Alpha5))
+                if (Input.GetKeyDown(KeyCode.Alpha5))
                 {
                     if (Altitude >= 45 && Altitude <= 55) // ИЗ 50 в 250 (РЕЖИМ 1 => РЕЖИМ 5)
                     { 
@@ -833,7 +838,7 @@ public class ConnectToUser : MonoBehaviour
                         }
                     }
                 }
-                if (Input.GetKey(KeyCode.Alpha6))
+                if (Input.GetKeyDown(KeyCode.Alpha6))
                 {
                     if (Altitude >= 45 && Altitude <= 55) // ИЗ 50 в 300 (РЕЖИМ 1 => РЕЖИМ 6)
                     { 
@@ -896,7 +901,7 @@ public class ConnectToUser : MonoBehaviour
                         }
                     }
                 }
-                if (Input.GetKey(KeyCode.Alpha7))
+                if (Input.GetKeyDown(KeyCode.Alpha7))
                 {
                     if (Altitude >= 45 && Altitude <= 55) // ИЗ 50 в 600 (РЕЖИМ 1 => РЕЖИМ 7)
                     { 

@@ -28,12 +28,13 @@ namespace UnityEngine
             Objects.Clear();
             routines.Clear();
             Input.ReleaseAll();
+            Input.EndFrame();
             Application.QuitRequested = false;
             Time.Now = 0;
             frameCount = 0;
         }
 
-        // One frame of the given length: network messages, Awake, Start, Update, then the coroutines.
+        // One frame of the given length: network messages, Awake, Start, Update, the coroutines, then the keys' frame ends.
         public static void Frame(float deltaTime)
         {
             frameCount++;
@@ -68,6 +69,7 @@ namespace UnityEngine
                     routines.Remove(routine);
                 }
             }
+            Input.EndFrame();
         }
 
         internal static void Broadcast(string methodName, object value)
@@ -167,10 +169,23 @@ namespace UnityEngine
     public static class Input
     {
         private static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+        private static readonly HashSet<KeyCode> heldLastFrame = new HashSet<KeyCode>();
 
         public static bool GetKey(KeyCode key)
         {
             return held.Contains(key);
+        }
+
+        // True only in the frame the key went down.
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return held.Contains(key) && !heldLastFrame.Contains(key);
+        }
+
+        internal static void EndFrame()
+        {
+            heldLastFrame.Clear();
+            heldLastFrame.UnionWith(held);
         }
 
         public static void Hold(KeyCode key)
