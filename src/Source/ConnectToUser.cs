@@ -151,10 +151,10 @@ public class ConnectToUser : MonoBehaviour
     public Text timer;
     public Rigidbody2D RigidBody;
 
-    public string visotapoleta = (50).ToString();
+    public string visotapoleta = "50";
     private int stopvse = 1;
     private int zzz = 85;
-    private string parachut = (0).ToString();
+    private string parachut = "0";
     string remoteServer = "127.0.0.1";
 
     const int NETWORK_PORT = 4585;
@@ -166,7 +166,7 @@ public class ConnectToUser : MonoBehaviour
     bool NextPosStarted = false;
     public float Altitude = 50;
 
-    System.Collections.IEnumerator StartTimer() // Coroutine Timer
+    IEnumerator StartTimer() // Coroutine Timer
     {
         while (_timeLeft > 0)
         {
@@ -200,8 +200,8 @@ public class ConnectToUser : MonoBehaviour
 
     void Start()
     {
-        visotapoleta = (50).ToString();
-        parachut = (0).ToString();
+        visotapoleta = "50";
+        parachut = "0";
 
         // Запуск корутины Update Timer
         _timeLeft = time;
@@ -230,7 +230,7 @@ public class ConnectToUser : MonoBehaviour
         {
             ZapasVremeni.SetActive(false); // Скрываем поле вывода информации "Запас времений для функционировний КА"
 
-            startTime += Time.deltaTime * 1;
+            startTime += Time.deltaTime;
             int seconds = (int)(startTime % 60);
             int minutes = (int)(startTime / 60) % 60;
             int hours = (int)(startTime / 3600) % 24;
@@ -239,26 +239,26 @@ public class ConnectToUser : MonoBehaviour
 
             BlueModel.SetActive(true);
 
-            double _i = Convert.ToDouble(((object)visotapoleta).ToString()) + (double)(90);
+            double _i = Convert.ToDouble(visotapoleta) + 90;
             _i = (int)_i;
-            TextVisota.GetComponent<InputField>().text = (0).ToString() + _i.ToString(); // Высота полета над НП
+            TextVisota.GetComponent<InputField>().text = "0" + _i.ToString(); // Высота полета над НП
 
-            double _k = Convert.ToDouble(((object)visotapoleta).ToString());
+            double _k = Convert.ToDouble(visotapoleta);
             _k = (int)_k;
-            AbsH.GetComponent<InputField>().text = (0).ToString() + _k.ToString(); // Абсолютчно Анерои высоты
+            AbsH.GetComponent<InputField>().text = "0" + _k.ToString(); // Абсолютчно Анерои высоты
 
-            TextIstinVisota.GetComponent<InputField>().text = (0).ToString() + _k.ToString(); // Истина Высоты
+            TextIstinVisota.GetComponent<InputField>().text = "0" + _k.ToString(); // Истина Высоты
 
             SensorPanel.SetActive(true); // Круг Перегрузок
 
-            Battery.GetComponent<InputField>().text = (97).ToString(); // Напряженность АКБ
+            Battery.GetComponent<InputField>().text = "97"; // Напряженность АКБ
             Battery.GetComponent<Text>().color = Color.white;
             Battery.GetComponent<Text>().alignment = TextAnchor.MiddleRight;
 
             VOLT.GetComponent<InputField>().text = "32,6"; // Напряженность вольта
             VOLT.GetComponent<Text>().color = Color.white;
 
-            Temperatur.GetComponent<InputField>().text = (22).ToString(); // Температурный режим
+            Temperatur.GetComponent<InputField>().text = "22"; // Температурный режим
 
             STOPDVIG.GetComponent<InputField>().text = string.Empty; // Меню "Выключение двигателя-похет"
 
@@ -292,7 +292,7 @@ public class ConnectToUser : MonoBehaviour
                 AngleKurs = AngleKurs + 360;
             }
 
-            KursText.text = ((int)(AngleKurs)).ToString() + "˚"; // Меню Курс
+            KursText.text = ((int)AngleKurs).ToString() + "˚"; // Меню Курс
 
             if (Player.active == true && EcoGAZ.active == true && zzz == 85 && Player.GetComponent<DotMove>().enabled == true)
             {
@@ -424,8 +424,8 @@ public class ConnectToUser : MonoBehaviour
             StopCoroutine(StartTimer());
 
             stopvse = 1;
-            parachut = (0).ToString();
-            visotapoleta = (50).ToString();
+            parachut = "0";
+            visotapoleta = "50";
             GAZ75.active = false;
             GAZ85.active = false;
             GAZ65.active = true;
@@ -441,11 +441,11 @@ public class ConnectToUser : MonoBehaviour
             BlueModel.SetActive(false);
             PolnGAZ.SetActive(false);
             SrednGAZ.SetActive(false);
-            TextVisota.GetComponent<InputField>().text = (0).ToString()+ (0).ToString() + (0).ToString() + (0).ToString();
-            AbsH.GetComponent<InputField>().text = (0).ToString()+ (0).ToString() + (0).ToString() + (0).ToString();
-            TextIstinVisota.GetComponent<InputField>().text = (0).ToString()+ (0).ToString()+ (0).ToString();
+            TextVisota.GetComponent<InputField>().text = "0000";
+            AbsH.GetComponent<InputField>().text = "0000";
+            TextIstinVisota.GetComponent<InputField>().text = "000";
             SensorPanel.SetActive(false);
-            Battery.GetComponent<InputField>().text = (0).ToString();
+            Battery.GetComponent<InputField>().text = "0";
 
             Battery.GetComponent<Text>().alignment = TextAnchor.MiddleRight;
             Battery.GetComponent<Text>().color = Color.red;
@@ -463,7 +463,7 @@ public class ConnectToUser : MonoBehaviour
             OborotGAZ65.GetComponent<InputField>().text = "0";
             OborotGAZ75.GetComponent<InputField>().text = "0";
             OborotGAZ85.GetComponent<InputField>().text = "0";
-            Temperatur.GetComponent<InputField>().text = (0).ToString();
+            Temperatur.GetComponent<InputField>().text = "0";
             STOPDVIG.GetComponent<InputField>().text = "СТОП";
             Speed.GetComponent<InputField>().text = "000";
             SpeedHZ.GetComponent<InputField>().text = "000";
@@ -493,7 +493,7 @@ public class ConnectToUser : MonoBehaviour
     }
 
     [System.Obsolete]
-    System.Collections.IEnumerator NextPos()
+    IEnumerator NextPos()
     {
         while (true)
         {
@@ -517,7 +517,7 @@ public class ConnectToUser : MonoBehaviour
         }
     }
 
-    System.Collections.IEnumerator NaborVisota()
+    IEnumerator NaborVisota()
     {
         if (Player.active == true)
         {
@@ -530,7 +530,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 100;
                         while (Altitude >= 50) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -540,7 +540,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 150;
                         while (Altitude >= 50) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -550,7 +550,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 200;
                        while (Altitude >= 50) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -560,7 +560,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 250;
                         while (Altitude >= 50) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -570,7 +570,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 300;
                         while (Altitude >= 50) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -580,7 +580,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 600;
                         while (Altitude >= 50) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -593,7 +593,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 50;
                         while (Altitude <= 100) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -603,7 +603,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 150;
                         while (Altitude >= 100) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -613,7 +613,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 200;
                         while (Altitude >= 100) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -623,7 +623,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 250;
                         while (Altitude >= 100) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -633,7 +633,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 300;
                         while (Altitude >= 100) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -643,7 +643,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 600;
                         while (Altitude >= 100) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -656,7 +656,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 50;
                         while (Altitude <= 150) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -666,7 +666,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 100;
                         while (Altitude <= 150) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -676,7 +676,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 200;
                         while (Altitude >= 150) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -686,7 +686,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 250;
                         while (Altitude >= 150) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -696,7 +696,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 300;
                         while (Altitude >= 150) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -706,7 +706,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 600;
                         while (Altitude >= 150) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -719,7 +719,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 50;
                         while (Altitude <= 200) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -729,7 +729,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 100;
                         while (Altitude <= 200) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -739,7 +739,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 150;
                         while (Altitude <= 200) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -749,7 +749,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 250;
                         while (Altitude >= 200) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -759,7 +759,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 300;
                         while (Altitude >= 200) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -769,7 +769,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 600;
                         while (Altitude >= 200) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -782,7 +782,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 50;
                         while (Altitude <= 250) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -792,7 +792,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 100;
                         while (Altitude <= 250) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -802,7 +802,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 150;
                         while (Altitude <= 250) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -812,7 +812,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 200;
                         while (Altitude <= 250) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -822,7 +822,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 300;
                         while (Altitude >= 250) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -832,7 +832,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 600;
                         while (Altitude >= 250) 
                         {   
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -845,7 +845,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 50;
                         while (Altitude <= 300) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -855,7 +855,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 100;
                         while (Altitude <= 300) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -865,7 +865,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 150;
                         while (Altitude <= 300) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -875,7 +875,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 200;
                         while (Altitude <= 300) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -885,7 +885,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 250;
                         while (Altitude <= 300) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -895,7 +895,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 600;
                         while (Altitude >= 300) 
                         {  
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude -= 0.03f;
                         }
@@ -908,7 +908,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 50;
                         while (Altitude <= 600) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -918,7 +918,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 100;
                         while (Altitude <= 600) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -928,7 +928,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 150;
                         while (Altitude <= 600) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -938,7 +938,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 200;
                         while (Altitude <= 600) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -948,7 +948,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 250;
                         while (Altitude <= 600) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -958,7 +958,7 @@ public class ConnectToUser : MonoBehaviour
                         Altitude = 300;
                         while (Altitude <= 600) 
                         {
-                        visotapoleta = (Altitude).ToString();
+                        visotapoleta = Altitude.ToString();
                         yield return new WaitForSeconds(0.1f);
                         Altitude += 0.03f;
                         }
@@ -1075,7 +1075,7 @@ public class ConnectToUser : MonoBehaviour
         }
     }
 
-   System.Collections.IEnumerator Parachute()
+   IEnumerator Parachute()
     {
         if (Player.active == true)
         {
@@ -1087,7 +1087,7 @@ public class ConnectToUser : MonoBehaviour
                 Ruchnoi.GetComponent<InputField>().text = string.Empty;
                 Parachut.GetComponent<InputField>().text = "ПАРАШЮТ";
                 stopvse = 2; // Делаем запрет на ремешния которые срабатывают если нет программы ПАРАШЮТ
-                parachut = (1).ToString();
+                parachut = "1";
             }
 
             if (Input.GetKey(KeyCode.LeftShift) && Input.GetKey(KeyCode.Quote) && stopvse == 2 && Quote == false) // ЭБЛК Заменяем НАДПИСЬ
@@ -1100,7 +1100,7 @@ public class ConnectToUser : MonoBehaviour
             {
                 Otcep.GetComponent<InputField>().text = "ОТЦЕП";
                 Otcep.GetComponent<Text>().color = Color.red;
-                parachut = (4).ToString();
+                parachut = "4";
             }
 
             yield return null;
@@ -1108,7 +1108,7 @@ public class ConnectToUser : MonoBehaviour
 
         else
         {
-            parachut = (0).ToString();
+            parachut = "0";
         }
     }
 
