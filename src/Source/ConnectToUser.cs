@@ -153,7 +153,7 @@ public class ConnectToUser : MonoBehaviour
 
     public string visotapoleta = "50";
     private int stopvse = 1;
-    private int zzz = 85;
+    private int speedHzValue = 85;
     private string parachut = "0";
     string remoteServer = "127.0.0.1";
 
@@ -239,15 +239,15 @@ public class ConnectToUser : MonoBehaviour
 
             BlueModel.SetActive(true);
 
-            double _i = Convert.ToDouble(visotapoleta) + 90;
-            _i = (int)_i;
-            TextVisota.GetComponent<InputField>().text = "0" + _i.ToString(); // Высота полета над НП
+            double heightOverPoint = Convert.ToDouble(visotapoleta) + 90;
+            heightOverPoint = (int)heightOverPoint;
+            TextVisota.GetComponent<InputField>().text = "0" + heightOverPoint.ToString(); // Высота полета над НП
 
-            double _k = Convert.ToDouble(visotapoleta);
-            _k = (int)_k;
-            AbsH.GetComponent<InputField>().text = "0" + _k.ToString(); // Абсолютчно Анерои высоты
+            double absHeight = Convert.ToDouble(visotapoleta);
+            absHeight = (int)absHeight;
+            AbsH.GetComponent<InputField>().text = "0" + absHeight.ToString(); // Абсолютчно Анерои высоты
 
-            TextIstinVisota.GetComponent<InputField>().text = "0" + _k.ToString(); // Истина Высоты
+            TextIstinVisota.GetComponent<InputField>().text = "0" + absHeight.ToString(); // Истина Высоты
 
             SensorPanel.SetActive(true); // Круг Перегрузок
 
@@ -294,15 +294,15 @@ public class ConnectToUser : MonoBehaviour
 
             KursText.text = ((int)AngleKurs).ToString() + "˚"; // Меню Курс
 
-            if (Player.active == true && EcoGAZ.active == true && zzz == 85 && Player.GetComponent<DotMove>().enabled == true)
+            if (Player.active == true && EcoGAZ.active == true && speedHzValue == 85 && Player.GetComponent<DotMove>().enabled == true)
             {
                 PovorotGaz1.SetActive(false);
                 PovorotGaz65.SetActive(true);
                 PovorotGaz2.SetActive(false);
                 PovorotGaz2_65.SetActive(true); // Смена картинки датчика на тяговооруженности в ЭКО режиме
 
-                SpeedHZ.GetComponent<InputField>().text = zzz.ToString(); //Скорость Функций Приборов
-                Speed.GetComponent<InputField>().text = (zzz - 20).ToString(); //Скорость Функций Приборов
+                SpeedHZ.GetComponent<InputField>().text = speedHzValue.ToString(); //Скорость Функций Приборов
+                Speed.GetComponent<InputField>().text = (speedHzValue - 20).ToString(); //Скорость Функций Приборов
             }
 
             if (Player.GetComponent<DotMoveKlava>().enabled == true) // Выводим фразу РУЧНОИ на экран
@@ -433,7 +433,7 @@ public class ConnectToUser : MonoBehaviour
             OborotGAZ85.active = false;
             OborotGAZ65.active = true;
             EcoGAZ.active = true;
-            zzz = 85;
+            speedHzValue = 85;
             _timeLeft = 11400;
             time = 11400;
             startTime = 0f;
@@ -497,16 +497,16 @@ public class ConnectToUser : MonoBehaviour
     {
         while (true)
         {
-            string str = player.transform.position.ToString();
-            string str1 = RigidBody.rotation.ToString();
+            string position = player.transform.position.ToString();
+            string rotation = RigidBody.rotation.ToString();
 
             string AzimutMag = ((int)AngleKurs).ToString();
 
             try
             {
-                GetComponent<NetworkView>().RPC("RPCSendMessage", RPCMode.All, str);
+                GetComponent<NetworkView>().RPC("RPCSendMessage", RPCMode.All, position);
                 GetComponent<NetworkView>().RPC("RPCSendVisota", RPCMode.All, visotapoleta);
-                GetComponent<NetworkView>().RPC("RPCSendAngle", RPCMode.All, str1, AzimutMag);
+                GetComponent<NetworkView>().RPC("RPCSendAngle", RPCMode.All, rotation, AzimutMag);
                 GetComponent<NetworkView>().RPC("RPCSendParachute", RPCMode.All, parachut);
             }
             catch
@@ -968,20 +968,20 @@ public class ConnectToUser : MonoBehaviour
 
             if (GAZ85.active == true)
             {
-                if (zzz == 85 || zzz == 86)
+                if (speedHzValue == 85 || speedHzValue == 86)
                 {
                     for (int z = 85; z <= 115; z++)
                     {
-                        zzz = 115;
+                        speedHzValue = 115;
                         SpeedHZ.GetComponent<InputField>().text = z.ToString();
                         yield return new WaitForSeconds(0.1f);
                     }
                 }
-                else if (zzz == 105)
+                else if (speedHzValue == 105)
                 {
                     for (int z = 105; z <= 115; z++)
                     {
-                        zzz = 115;
+                        speedHzValue = 115;
                         SpeedHZ.GetComponent<InputField>().text = z.ToString();
                         yield return new WaitForSeconds(0.1f);
                     }
@@ -990,20 +990,20 @@ public class ConnectToUser : MonoBehaviour
             
             if (GAZ75.active == true)
             {
-                if (zzz == 115)
+                if (speedHzValue == 115)
                 {
                     for (int z = 115; z >= 105; z--)
                     {
-                        zzz = 105;
+                        speedHzValue = 105;
                         SpeedHZ.GetComponent<InputField>().text = z.ToString();
                         yield return new WaitForSeconds(0.1f);
                     }
                 }
-                else if (zzz == 85 || zzz == 86)
+                else if (speedHzValue == 85 || speedHzValue == 86)
                 {
                     for (int z = 85; z <= 105; z++)
                     {
-                        zzz = 105;
+                        speedHzValue = 105;
                         SpeedHZ.GetComponent<InputField>().text = z.ToString();
                         yield return new WaitForSeconds(0.1f);
                     }
@@ -1012,20 +1012,20 @@ public class ConnectToUser : MonoBehaviour
             
             if (GAZ65.active == true)
             {
-                if (zzz == 115)
+                if (speedHzValue == 115)
                 {
                     for (int z = 115; z >= 85; z--)
                     {
-                        zzz = 86;
+                        speedHzValue = 86;
                         SpeedHZ.GetComponent<InputField>().text = z.ToString();
                         yield return new WaitForSeconds(0.1f);
                     }
                 }
-                else if (zzz == 105)
+                else if (speedHzValue == 105)
                 {
                     for (int z = 105; z >= 85; z--)
                     {
-                        zzz = 86;
+                        speedHzValue = 86;
                         SpeedHZ.GetComponent<InputField>().text = z.ToString();
                         yield return new WaitForSeconds(0.1f);
                     }
