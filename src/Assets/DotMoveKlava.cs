@@ -25,7 +25,6 @@ public class DotMoveKlava : MonoBehaviour
     public float RealSpeedNew;
     public float SpeedResultGame = 1f;
     public float NapravlenieResultPoleta;
-    private bool ProverkaSilaVetra;
 
     void Start()
     {
@@ -78,12 +77,7 @@ public class DotMoveKlava : MonoBehaviour
         {
             SpeedVeter = SpeedVeter + 1f;
             SilaVetra.text = SpeedVeter.ToString();
-            ProverkaSilaVetra = true;
-            if (ProverkaSilaVetra == true)
-            {
-                rb.rotation = -(NapravlenieResultPoleta);
-                ProverkaSilaVetra = false;
-            }
+            rb.rotation = -NapravlenieResultPoleta;
         }
     }
 
@@ -93,12 +87,7 @@ public class DotMoveKlava : MonoBehaviour
         {
             SpeedVeter = SpeedVeter - 1f;
             SilaVetra.text = SpeedVeter.ToString();
-            ProverkaSilaVetra = true;
-            if (ProverkaSilaVetra == true)
-            {
-                rb.rotation = -(NapravlenieResultPoleta);
-                ProverkaSilaVetra = false;
-            }
+            rb.rotation = -NapravlenieResultPoleta;
         }
     }
 
@@ -108,12 +97,7 @@ public class DotMoveKlava : MonoBehaviour
         {
             UgolVetra = UgolVetra - 5f;
             UgolVetraText.text = UgolVetra.ToString();
-            ProverkaSilaVetra = true;
-            if (ProverkaSilaVetra == true)
-            {
-                rb.rotation = -(NapravlenieResultPoleta);
-                ProverkaSilaVetra = false;
-            }
+            rb.rotation = -NapravlenieResultPoleta;
         }
     }
 
@@ -123,12 +107,7 @@ public class DotMoveKlava : MonoBehaviour
         {
             UgolVetra = UgolVetra + 5f;
             UgolVetraText.text = UgolVetra.ToString();
-            ProverkaSilaVetra = true;
-            if (ProverkaSilaVetra == true)
-            {
-                rb.rotation = -(NapravlenieResultPoleta);
-                ProverkaSilaVetra = false;
-            }
+            rb.rotation = -NapravlenieResultPoleta;
         }
     }
 }
