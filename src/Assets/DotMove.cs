@@ -55,10 +55,10 @@ public class DotMove : MonoBehaviour
         }
         if (n==2)
         { 
-            Vector3 difference2 = Waypoints[2].transform.position - transform.position;
-            float rotationZ2 = Mathf.Atan2(difference2.y, difference2.x) * Mathf.Rad2Deg - rotationModifier;
-            Quaternion rotation2 = Quaternion.AngleAxis(rotationZ2, Vector3.forward);
-            transform.rotation = Quaternion.Slerp(transform.rotation, rotation2, Time.deltaTime * speedPovorot);
+            Vector3 difference = Waypoints[2].transform.position - transform.position;
+            float rotationZ = Mathf.Atan2(difference.y, difference.x) * Mathf.Rad2Deg - rotationModifier;
+            Quaternion rotation = Quaternion.AngleAxis(rotationZ, Vector3.forward);
+            transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * speedPovorot);
             if (Vector3.Distance(transform.position, Waypoints[2].position) < 0.2f)
             {
                 n++;
@@ -66,10 +66,10 @@ public class DotMove : MonoBehaviour
         }
         if (n == 3)
         {
-            Vector3 difference3 = Waypoints[3].transform.position - transform.position;
-            float rotationZ3 = Mathf.Atan2(difference3.y, difference3.x) * Mathf.Rad2Deg - rotationModifier;
-            Quaternion rotation3 = Quaternion.AngleAxis(rotationZ3, Vector3.forward);
-            transform.rotation = Quaternion.Slerp(transform.rotation, rotation3, Time.deltaTime * speedPovorot);
+            Vector3 difference = Waypoints[3].transform.position - transform.position;
+            float rotationZ = Mathf.Atan2(difference.y, difference.x) * Mathf.Rad2Deg - rotationModifier;
+            Quaternion rotation = Quaternion.AngleAxis(rotationZ, Vector3.forward);
+            transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * speedPovorot);
         }
     }
 }
