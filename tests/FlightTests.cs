@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J4 instruments, J5 automatic flight, J6 manual flight, J7 altitude, J8 wind, J9 parachute, J10 bank.
 public class FlightTests
 {
     [Fact]

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J1 server menu, J2 client indicator, J3 telemetry.
 public class ServerTests
 {
     [Fact]
